@@ -1,5 +1,3 @@
-using VkApi.Utils;
-
 namespace VkApi
 {
     public class OutboundUser

@@ -1585,9 +1585,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // The random argument is sent under the name "title", and that name is what gets
-            // signed.
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
 
             string uidsStr = "";
 
@@ -1621,8 +1619,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // random is sent under the name "title".
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
             ls.Add(new Parameter("uid", uid.ToString()));
             ls.Add(new Parameter("status", status));
 
@@ -1643,8 +1640,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // random is sent under the name "title".
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
             ls.Add(new Parameter("uid", uid.ToString()));
 
             return this.SendRequest("secure.getAppStatus", callback, ls.ToArray());
@@ -1663,8 +1659,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // random is sent under the name "title".
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
 
             return this.SendRequest("secure.getAppBalance", callback, ls.ToArray());
         }
@@ -1683,8 +1678,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // random is sent under the name "title".
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
             ls.Add(new Parameter("uid", uid.ToString()));
 
             return this.SendRequest("secure.getBalance", callback, ls.ToArray());
@@ -1706,8 +1700,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // random is sent under the name "title".
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
             ls.Add(new Parameter("uid", uid.ToString()));
             ls.Add(new Parameter("votes", votes.ToString()));
 
@@ -1740,8 +1733,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // random is sent under the name "title".
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
 
             if (type.HasValue)
             {
@@ -1794,8 +1786,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // random is sent under the name "title".
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
             ls.Add(new Parameter("uid", uid.ToString()));
             ls.Add(new Parameter("rate", rate.ToString()));
 
@@ -1822,8 +1813,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // random is sent under the name "title".
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
             ls.Add(new Parameter("uid", uid.ToString()));
             ls.Add(new Parameter("counter", counter.ToString()));
 
@@ -1847,8 +1837,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // random is sent under the name "title".
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
 
             if (uid.HasValue)
             {
@@ -1889,8 +1878,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // random is sent under the name "title".
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
             ls.Add(new Parameter("uid", uid.ToString()));
             ls.Add(new Parameter("message", message));
 
@@ -1913,8 +1901,7 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("d", d));
-            // random is sent under the name "title".
-            ls.Add(new Parameter("title", random.ToString()));
+            ls.Add(new Parameter("random", random.ToString()));
 
             if (uid.HasValue)
             {

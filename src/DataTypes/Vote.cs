@@ -12,6 +12,9 @@ namespace VkApi.DataTypes
     {
         public long  vid;
         public long voter_id;
+        /// <summary>
+        /// Kept as the raw string from the reply; nothing here parses it.
+        /// </summary>
         public string date;
         public string name;
         public string photo;

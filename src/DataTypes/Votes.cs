@@ -6,6 +6,10 @@ namespace VkApi.DataTypes
     public class Votes
     {
         public int count;
+        /// <summary>
+        /// Holds the votes as received; count is a separate field, so nothing here ties it to this
+        /// array's length.
+        /// </summary>
         public Vote[] vote;
     }
 }
