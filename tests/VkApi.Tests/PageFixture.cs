@@ -36,7 +36,7 @@ namespace VkApi.Tests
         public BrowserPage Page { get; } = Open(Address, true);
         public List<string> TraceLines { get; } = new List<string>();
         public bool Succeeded { get; private set; }
-        public string Failure;
+        public string Failure { get; private set; }
 
         public PageFixture()
         {

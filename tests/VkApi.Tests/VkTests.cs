@@ -55,7 +55,7 @@ namespace VkApi.Tests
         [Fact]
         public void Initialize_succeeds_on_the_VK_page()
         {
-            Assert.True(_page.Succeeded);
+            Assert.True(_page.Succeeded, _page.Failure);
             Assert.Contains("Vk: VK Init function succeeded", _page.TraceLines);
             Assert.NotNull(Vk.Instance.External);
             Assert.NotNull(Vk.Instance.Api);
