@@ -53,8 +53,9 @@ namespace VkApi
                     {
                         if (func_list.Count != 0)
                         {
-                            // Each Perform call creates a new timer, and any earlier timer keeps
-                            // running.
+                            // Each Perform call creates a new timer, and an earlier timer is
+                            // stopped first, so only one runs.
+                            if (timer != null) timer.Stop();
                             timer = new DispatcherTimer();
                             timer.Interval = TimeSpan.FromMilliseconds(interval);
                             // The first call runs only after one interval. For example, three

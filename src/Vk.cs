@@ -43,6 +43,7 @@ namespace VkApi
         private VkExternal _vkExternal;
         private VkApi _vkApi;
         private bool _apiInitialized;
+        private bool _initOkPending;
         private bool _xdConnectionInitialized;
         private InitialParameters _parameters;
         
@@ -166,6 +167,8 @@ namespace VkApi
                     // Set last, so Api is only handed out after both the External and Api objects
                     // were built.
                     _apiInitialized = true;
+                    // A success the script reported during the init function call is raised now.
+                    if (_initOkPending) OnVkInitSucceeded();
                 }
                 catch (Exception ex)
                 {
@@ -178,9 +181,11 @@ namespace VkApi
 
         /// <summary>
         /// Success is signalled by the page script's callback, not by Initialize returning.
+        /// Reported before Api is set, it is kept until Initialize sets it.
         /// </summary>
         private void VkScriptable_InitOk(object sender, EventArgs e)
         {
+            if (!_apiInitialized) { _initOkPending = true; return; }
             OnVkInitSucceeded();
         }
 

@@ -115,9 +115,13 @@ namespace VkApi
             ls.Add(new Parameter("method", functionName));//Название вызываемого метода 
 
             // Method parameters are merged with the defaults before sorting. A parameter whose
-            // name matches a default, such as "v" or "test_mode", is then sent twice and both
-            // copies are signed.
-            if (functionParams != null && functionParams.Length > 0) ls.AddRange(functionParams);
+            // name matches a default, such as "v" or "test_mode", replaces it, and a method's own
+            // "sig" is left out, because the signature below is appended as the one "sig".
+            if (functionParams != null && functionParams.Length > 0)
+            {
+                ls.RemoveAll(p => Array.Exists(functionParams, f => f.Name == p.Name));
+                ls.AddRange(Array.FindAll(functionParams, f => f.Name != "sig"));
+            }
 
             // The pairs are sorted by name before hashing because the signature is computed over
             // the sorted list. The same list is then reused for the URL, so query order and hash
@@ -208,8 +212,8 @@ namespace VkApi
             // parsing.
             jsonData = HttpUtility.UrlDecode(jsonData);
             
-            //replace function return {} for return null value
-            jsonData = jsonData.Replace("{}", "null");
+            //replace function return {} for return null value, outside JSON strings
+            jsonData = System.Text.RegularExpressions.Regex.Replace(jsonData, "\"(?:[^\"\\\\]|\\\\.)*\"|\\{\\}", m => m.Value == "{}" ? "null" : m.Value);
 
             Delegate callback = null;
             object result = null;
@@ -743,8 +747,8 @@ namespace VkApi
             List<Parameter> ls = new List<Parameter>();
 
             ls.Add(new Parameter("app_id", app_id.ToString()));
-            // The caller's sig and v are sent as ordinary parameters, and v then also appears as
-            // the default "v".
+            // The caller's v replaces the default "v". The caller's sig is left out by SendRequest,
+            // which appends the request's own.
             ls.Add(new Parameter("sig", sig.ToString()));
             ls.Add(new Parameter("v", v));
             ls.Add(new Parameter("server", server));
@@ -820,10 +824,11 @@ namespace VkApi
                     // {"audio":[ 24,  искать дальше! - remove " 24,"
 
                     int removeStartIndex = data.IndexOf("[") + 1;
-                    // The cut runs from just after the first "[" through the first ",". With
-                    // "[24,{" this removes "24,", which leaves "[{". If the first comma comes
-                    // before the "[", the length is negative and Remove throws.
-                    int removeLength = data.IndexOf(",") - removeStartIndex + 1;
+                    // The cut runs from just after the first "[" through the next ",". With
+                    // "[24,{" this removes "24,", which leaves "[{". A lone count, as in "[0]",
+                    // is cut up to the "]", which leaves "[]".
+                    int removeEnd = data.IndexOfAny(new char[] { ',', ']' }, removeStartIndex);
+                    int removeLength = removeEnd - removeStartIndex + (data[removeEnd] == ',' ? 1 : 0);
 
                     data = data.Remove(removeStartIndex, removeLength);
                 }
@@ -1706,8 +1711,8 @@ namespace VkApi
 
             if (test_mode.HasValue)
             {
-                // When it is given, this test_mode is added next to the default one that is
-                // present in test mode.
+                // When it is given, this test_mode replaces the default one that is present in
+                // test mode.
                 ls.Add(new Parameter("test_mode", test_mode.ToString()));
             }
 
@@ -1940,9 +1945,8 @@ namespace VkApi
         {
             List<Parameter> ls = new List<Parameter>();
 
-            // These values, including the caller's sig and v, are added as ordinary parameters.
-            // The request is still signed by SendRequest, and v then appears next to the default
-            // v.
+            // These values are added as ordinary parameters. The request is still signed by
+            // SendRequest, which leaves the caller's sig out, and v replaces the default v.
             ls.Add(new Parameter("app_id", app_id.ToString()));
             ls.Add(new Parameter("sig", sig));
             ls.Add(new Parameter("v", v));
@@ -1973,7 +1977,7 @@ namespace VkApi
         {
             List<Parameter> ls = new List<Parameter>();
 
-            // Here too app_id, sig and v become ordinary parameters on top of the defaults.
+            // Here too app_id and v become ordinary parameters, and v replaces the default.
             ls.Add(new Parameter("app_id", app_id.ToString()));
             ls.Add(new Parameter("sig", sig));
             ls.Add(new Parameter("v", v));
@@ -2001,8 +2005,8 @@ namespace VkApi
         {
             List<Parameter> ls = new List<Parameter>();
 
-            // The caller-provided app_id, sig and v are sent and signed in addition to the default
-            // pairs.
+            // The caller-provided app_id and v are sent and signed; v replaces the default "v", and
+            // sig is left out in favour of the request's own.
             ls.Add(new Parameter("app_id", app_id.ToString()));
             ls.Add(new Parameter("sig", sig.ToString()));
             ls.Add(new Parameter("v", v));
@@ -2168,9 +2172,9 @@ namespace VkApi
             ls.Add(new Parameter("title", title));
             ls.Add(new Parameter("privacy", privacy.ToString()));
             ls.Add(new Parameter("comment_privacy", comment_privacy.ToString()));
-            // description is added even when it is null, and a null value throws when the request
-            // is built.
-            ls.Add(new Parameter("description", description));
+            // A null description is left out.
+            if (description != null)
+                ls.Add(new Parameter("description", description));
 
             return this.SendRequest("photos.createAlbum", callback, ls.ToArray());
         }
@@ -2203,9 +2207,9 @@ namespace VkApi
             ls.Add(new Parameter("title", title));
             ls.Add(new Parameter("privacy", privacy.ToString()));
             ls.Add(new Parameter("comment_privacy", comment_privacy.ToString()));
-            // description is added even when it is null, and a null value throws when the request
-            // is built.
-            ls.Add(new Parameter("description", description));
+            // A null description is left out.
+            if (description != null)
+                ls.Add(new Parameter("description", description));
 
             return this.SendRequest("photos.editAlbum", callback, ls.ToArray());
         }
@@ -2484,9 +2488,10 @@ namespace VkApi
                 {
                     //remove need firs element in array
                     int removeStartIndex = data.IndexOf("[") + 1;
-                    // This uses the first "[" and the first "," in the text. For "[5,{" it removes
-                    // "5,".
-                    int removeLength = data.IndexOf(",") - removeStartIndex + 1;
+                    // This uses the first "[" and the next "," or "]" after it. For "[5,{" it
+                    // removes "5,", and "[0]" becomes "[]".
+                    int removeEnd = data.IndexOfAny(new char[] { ',', ']' }, removeStartIndex);
+                    int removeLength = removeEnd - removeStartIndex + (data[removeEnd] == ',' ? 1 : 0);
 
                     data = data.Remove(removeStartIndex, removeLength);
                 }

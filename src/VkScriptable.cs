@@ -202,7 +202,7 @@ namespace VkApi
                 // GetResourceStream returns null for a missing resource, so a bad path ends in the
                 // wrapped exception below.
                 resource = Application.GetResourceStream(new Uri("VkApi;component/Scripts/jsorg.js", UriKind.Relative));
-                StreamReader reader = new StreamReader(resource.Stream);
+                using StreamReader reader = new StreamReader(resource.Stream);
                 script = HtmlPage.Document.CreateElement("script");
                 script.SetProperty("type", "text/javascript");
                 script.SetProperty("text", reader.ReadToEnd());
@@ -210,13 +210,13 @@ namespace VkApi
 
                 // 2. Add scripts (ScriptableFuncs.js)
                 resource = Application.GetResourceStream(new Uri("VkApi;component/Scripts/ScriptableFuncs.js", UriKind.Relative));
-                reader = new StreamReader(resource.Stream);
+                using StreamReader funcsReader = new StreamReader(resource.Stream);
                 script = HtmlPage.Document.CreateElement("script");
                 script.SetProperty("type", "text/javascript");
                 // Replace substitutes only the {0} token. String.Format would also parse every
                 // other brace in the script text.
                 script.SetProperty("text",
-                                   reader.ReadToEnd().Replace("{0}", _objectID));
+                                   funcsReader.ReadToEnd().Replace("{0}", _objectID));
                 HtmlPage.Document.DocumentElement.AppendChild(script);
             }
             catch (Exception ex)
@@ -232,7 +232,7 @@ namespace VkApi
         {
             StreamResourceInfo resource;
             resource = Application.GetResourceStream(new Uri("VkApi;component/Scripts/VkBackup.js", UriKind.Relative));
-            StreamReader reader = new StreamReader(resource.Stream);
+            using StreamReader reader = new StreamReader(resource.Stream);
             HtmlElement script = HtmlPage.Document.CreateElement("script");
             script.SetProperty("type", "text/javascript");
             script.SetProperty("text", reader.ReadToEnd());

@@ -12,11 +12,11 @@ namespace VkApi.DataTypes
     [Flags]
     public enum  NameCasesFields :long
     {
- 	    nom,
-        gen,
-        dat,
-        acc,
-        ins,
-        abl
+ 	    nom = 1,
+        gen = 2,
+        dat = 4,
+        acc = 8,
+        ins = 16,
+        abl = 32
     }
 }

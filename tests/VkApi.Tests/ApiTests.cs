@@ -44,6 +44,8 @@ namespace VkApi.Tests
             _page.AssertSent("audio.search", "q=song", "sort=1", "count=5");
             Assert.Equal(11, audio.Single().aid);
             Assert.Equal("Song", audio[0].title);
+
+            Assert.Empty(Call<Audio[]>("audio.search", "[0]", (api, cb) => api.Audio_Search("none", cb)).ResponseData);
         }
 
         [Fact]
@@ -136,7 +138,11 @@ namespace VkApi.Tests
         public void Execute()
         {
             Response<object> response = Call<object>("execute", "[1,2]", (api, cb) => api.Execute_Execute(5, "own", "3.0", "return [1,2];", cb));
-            _page.AssertSent("execute", "app_id=5", "sig=own", "code=return [1,2];");
+            _page.AssertSent("execute", "app_id=5", "code=return [1,2];");
+            // The caller's v replaces the default one, and the only sig is the request's own.
+            VkStub.ApiRequest request = _page.Server.Requests[_page.Server.Requests.Count - 1];
+            Assert.Equal(new[] { "3.0" }, request.Parameters.Where(p => p.Key == "v").Select(p => p.Value));
+            Assert.Single(request.Parameters, p => p.Key == "sig");
             Assert.Equal("{\"response\":[1,2]}", response.RawJson);
         }
 
@@ -170,6 +176,8 @@ namespace VkApi.Tests
                 (api, cb) => api.Activity_GetNews(900, 0, 2, cb)).ResponseData;
             _page.AssertSent("activity.getNews", "timestamp=900", "offset=0", "count=2");
             Assert.Equal(new[] { "Playing", "Away" }, news.Select(n => n.text));
+
+            Assert.Empty(Call<ActivityNews[]>("activity.getNews", "[0]", (api, cb) => api.Activity_GetNews(900, 0, 2, cb)).ResponseData);
         }
 
         [Fact]
@@ -201,7 +209,7 @@ namespace VkApi.Tests
         {
             SearchedVideo[] videos = Call<SearchedVideo[]>("video.search", "[{\"id\":5,\"title\":\"Goal\",\"owner_id\":7,\"duration\":30,\"date\":1}]",
                 (api, cb) => api.Video_Search(5, "own", "3.0", "goal", 2, null, 10, null, cb)).ResponseData;
-            _page.AssertSent("video.search", "q=goal", "sort=2", "count=10", "sig=own");
+            _page.AssertSent("video.search", "q=goal", "sort=2", "count=10", "v=3.0");
             Assert.Equal("Goal", videos.Single().title);
         }
 

@@ -84,7 +84,7 @@ namespace VkApi.Tests
         }
 
         [Fact]
-        public void RequestsComposer_spaces_calls_out_in_order()
+        public void RequestsComposer_spaces_calls_out_in_order_when_performed_twice()
         {
             _page.Server.Replies["notes.delete"] = "1";
             int before = _page.Server.Requests.Count;
@@ -100,11 +100,14 @@ namespace VkApi.Tests
             _page.Activate();
             DateTime start = DateTime.UtcNow;
             composer.Perform();
+            composer.Perform();
             _page.RunUntil(() => replies == 3);
 
             List<ApiRequest> requests = _page.Server.Requests.Skip(before).ToList();
             Assert.Equal(new[] { "1", "2", "3" }, requests.Select(r => r["nid"]));
             Assert.True(requests[0].Received - start >= TimeSpan.FromMilliseconds(50));
+            Assert.True(requests[1].Received - requests[0].Received >= TimeSpan.FromMilliseconds(25));
+            Assert.True(requests[2].Received - requests[1].Received >= TimeSpan.FromMilliseconds(25));
         }
 
         [Fact]

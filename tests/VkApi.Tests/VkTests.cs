@@ -75,6 +75,20 @@ namespace VkApi.Tests
         }
 
         [Fact]
+        public void Initialize_gives_Api_to_a_success_that_the_page_reports_at_once()
+        {
+            string script = Path.GetTempFileName();
+            File.WriteAllText(script, "var VK = { init: function (success, failure) { success(); }, addCallback: function () { }, External: {} };");
+            BrowserPage.Open(PageFixture.Address, "plugin", script);
+            File.Delete(script);
+            FreshVk vk = new FreshVk();
+            VkApi api = null;
+            vk.VkInitSucceeded += (s, e) => api = vk.Api;
+            vk.Initialize("plugin", 5, "secret", 7, false);
+            Assert.NotNull(api);
+        }
+
+        [Fact]
         public void Initialize_without_launch_parameters_fails()
         {
             BrowserPage page = PageFixture.Open("http://localhost/app.html", true);
