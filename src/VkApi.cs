@@ -147,13 +147,13 @@ namespace VkApi
             // Sending works by adding a script element whose src is the signed URL. The browser
             // fetches and runs the reply, and the reply invokes the named callback. Nothing is
             // returned synchronously, so the result only arrives through VkScriptable_ApiResponse.
-            System.Windows.Browser.HtmlElement scriptTag = System.Windows.Browser.HtmlPage.Document.CreateElement("script");
+            HtmlElement scriptTag = HtmlPage.Document.CreateElement("script");
 
             scriptTag.SetProperty("type", "text/javascript");
             scriptTag.SetProperty("src", fullUrl);
             // Script tags are appended to the document root and never removed, so each call adds
             // one element to the page.
-            System.Windows.Browser.HtmlPage.Document.DocumentElement.AppendChild(scriptTag);
+            HtmlPage.Document.DocumentElement.AppendChild(scriptTag);
 
             // The caller receives the same ID that will later appear as Response.ResponseID, so it
             // can correlate replies with requests.
@@ -695,7 +695,7 @@ namespace VkApi
             // A null audios value leaves the parameter out. Otherwise the string is sent as given.
             if (audios != null)
             {
-                ls.Add(new Parameter("audios", audios.ToString()));
+                ls.Add(new Parameter("audios", audios));
             }
 
             return this.SendRequest("audio.getById", callback, ls.ToArray());
@@ -759,12 +759,12 @@ namespace VkApi
             // because each is added unconditionally.
             if (artist != null)
             {
-                ls.Add(new Parameter("artist", artist.ToString()));
+                ls.Add(new Parameter("artist", artist));
             }
 
             if (title != null)
             {
-                ls.Add(new Parameter("title", title.ToString()));
+                ls.Add(new Parameter("title", title));
             }
 
             return this.SendRequest("audio.save", callback, ls.ToArray());
@@ -1758,12 +1758,12 @@ namespace VkApi
             // A null date leaves the parameter out. The text is sent exactly as passed.
             if (date_from != null)
             {
-                ls.Add(new Parameter("date_from", date_from.ToString()));
+                ls.Add(new Parameter("date_from", date_from));
             }
 
             if (date_to != null)
             {
-                ls.Add(new Parameter("date_to", date_to.ToString()));
+                ls.Add(new Parameter("date_to", date_to));
             }
 
             if (limit.HasValue)
@@ -2549,7 +2549,7 @@ namespace VkApi
             // A null message leaves the parameter out.
             if (message != null)
             {
-                ls.Add(new Parameter("message", message.ToString()));
+                ls.Add(new Parameter("message", message));
             }
 
             return this.SendRequest("wall.savePost", callback, ls.ToArray());
@@ -2817,7 +2817,7 @@ namespace VkApi
 
             // uid is a string here, and a null value leaves it out.
             if (uid != null)
-                ls.Add(new Parameter("uid", uid.ToString()));
+                ls.Add(new Parameter("uid", uid));
             if (count.HasValue)
             {
                 ls.Add(new Parameter("count", count.ToString()));
@@ -3046,10 +3046,10 @@ namespace VkApi
             
             // A null name or description is left out.
             if (name!=null)
-                ls.Add(new Parameter("name", name.ToString()));
+                ls.Add(new Parameter("name", name));
 
             if (description != null)
-                ls.Add(new Parameter("description", description.ToString()));
+                ls.Add(new Parameter("description", description));
 
             return this.SendRequest("video.save", callback, ls.ToArray());
         }
@@ -3086,7 +3086,7 @@ namespace VkApi
                 ls.Add(new Parameter("city", city.ToString()));
 
             if (address != null)
-                ls.Add(new Parameter("address", address.ToString()));
+                ls.Add(new Parameter("address", address));
 
             return this.SendRequest("places.add", callback, ls.ToArray());
         }
@@ -3211,7 +3211,7 @@ namespace VkApi
 
             // timestamp must be non-null. An empty string leaves it out.
             if (timestamp.Length > 0)
-                ls.Add(new Parameter("timestamp", timestamp.ToString()));
+                ls.Add(new Parameter("timestamp", timestamp));
 
             if (friends_only.HasValue)
                 ls.Add(new Parameter("friends_only", friends_only.ToString()));
@@ -3248,7 +3248,7 @@ namespace VkApi
             if (need_full.HasValue)
                 ls.Add(new Parameter("need_full", need_full.ToString()));
             if (code != null)
-                ls.Add(new Parameter("code", code.ToString()));
+                ls.Add(new Parameter("code", code));
 
             return this.SendRequest("places.getCountries", callback, ls.ToArray());
         }
