@@ -16,7 +16,7 @@ namespace VkApi
         private object _syncRoot = new object();
         private const string _callbackName = "translator({0})";
 
-        private long _currentEventID = 1;
+        private long _currentRequestID = 1;
         private long _appId;
         private string _secret;
         private long _viewerID;
@@ -317,12 +317,12 @@ namespace VkApi
             {
                 // The wrap to 0 happens at Int64.MaxValue - 10, so the increment below can never
                 // overflow. After a wrap the next ID is 1.
-                if (_currentEventID > Int64.MaxValue - 10)
-                    _currentEventID = 0;
+                if (_currentRequestID > Int64.MaxValue - 10)
+                    _currentRequestID = 0;
 
-                _currentEventID++;
+                _currentRequestID++;
 
-                return _currentEventID;
+                return _currentRequestID;
             }
         }
 
